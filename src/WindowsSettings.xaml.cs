@@ -11,7 +11,7 @@ namespace SCCMApplicationLoader
         {
             InitializeComponent();
         }
-        private void WindowSettings_Loaded(object sender, RoutedEventArgs e) { }
+        private void WindowSettings_Loaded(object sender, RoutedEventArgs e) { DataContext = Properties.Settings.Default; }
         private void SettingsApply_Click(object sender, RoutedEventArgs e)
         {
             // Persists the current Properties.Settings.Default values; if Save throws, the window
