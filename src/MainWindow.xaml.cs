@@ -637,10 +637,13 @@ namespace SCCMApplicationLoader
             string path2 = System.Environment.ExpandEnvironmentVariables("%TEMP%");
             XmlDocument doc = new XmlDocument();
 
-            // Copies the launcher XML again to the same temporary path, overwriting the copy made
-            // while browsing.
-            File.Copy(textBoxLauncherLocation.Text, path2 + "\\Install.xml", true);
-            XDocument xDoc = XDocument.Load(path2 + "\\Install.xml");
+            // When the launcher XML exists, copies it again to the same temporary path, overwriting
+            // the copy made while browsing.
+            if (File.Exists(textBoxLauncherLocation.Text))
+            {
+                File.Copy(textBoxLauncherLocation.Text, path2 + "\\Install.xml", true);
+                XDocument xDoc = XDocument.Load(path2 + "\\Install.xml");
+            }
 
             foreach (string DependencyElem in DependencyApps)
             {
