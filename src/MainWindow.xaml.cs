@@ -215,7 +215,6 @@ namespace SCCMApplicationLoader
 
 
             string path2 = System.Environment.ExpandEnvironmentVariables("%TEMP%");
-            XmlDocument doc = new XmlDocument();          
             
 
             if (File.Exists(InstallXMLLocation))
@@ -288,8 +287,7 @@ namespace SCCMApplicationLoader
 
             }
 
-            int res = 0;
-            return res;
+            return 0;
         }
 
 
@@ -635,7 +633,6 @@ namespace SCCMApplicationLoader
             LogToWindow("Checking Dependency Applications exist");
 
             string path2 = System.Environment.ExpandEnvironmentVariables("%TEMP%");
-            XmlDocument doc = new XmlDocument();
 
             // When the launcher XML exists, copies it again to the same temporary path, overwriting
             // the copy made while browsing.
@@ -659,9 +656,8 @@ namespace SCCMApplicationLoader
 
 
 
-                            IResultObject CollectionObject = (IResultObject)searchObject;
 
-                            dependencyCount = CollectionObject["Count"].IntegerValue;
+                            dependencyCount = searchObject["Count"].IntegerValue;
 
 
 
@@ -706,7 +702,7 @@ namespace SCCMApplicationLoader
         {
             Boolean bNotexist = false;
             string CI_ID ="";
-            int folderTargetNumber = 0; ;
+            int folderTargetNumber = 0;
 
                 
             // Connect
@@ -718,13 +714,12 @@ namespace SCCMApplicationLoader
             //Get the query Results
             foreach (IResultObject searchObject in ro)
             {
-                IResultObject CollectionObject = (IResultObject)searchObject;
 
-                if (CollectionObject != null)
+                if (searchObject != null)
                 {
                     bNotexist = true;
                     // With several matches, the last one's ModelName is kept.
-                    CI_ID = CollectionObject.PropertyList["ModelName"];
+                    CI_ID = searchObject.PropertyList["ModelName"];
 
                 }
 
@@ -740,12 +735,11 @@ namespace SCCMApplicationLoader
 
                 foreach (IResultObject searchObject in ro)
                 {
-                    IResultObject CollectionObject = (IResultObject)searchObject;
 
-                    if (CollectionObject != null)
+                    if (searchObject != null)
                     {
 
-                        CI_ID = CollectionObject.PropertyList["ModelName"];
+                        CI_ID = searchObject.PropertyList["ModelName"];
 
                     }
 
@@ -854,9 +848,8 @@ namespace SCCMApplicationLoader
         /// collection type given. Nothing is created when the application is not found, or when a
         /// deployment for the same application name and collection name already exists.
         /// </summary>
-        private void AddCollectiontoApplication(string application, string CollectionName, Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine.WqlConnectionManager connection, string SMSSiteCode, int iOfferType, int CollectionType)
+        private void AddCollectiontoApplication(string ApplicationName, string CollectionName, Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine.WqlConnectionManager connection, string SMSSiteCode, int iOfferType, int CollectionType)
         {
-            string ApplicationName = application;
             string CI_ID = null;
             string CI_UniqueID = null;
             string CollectionID = null;
@@ -868,11 +861,10 @@ namespace SCCMApplicationLoader
             IResultObject rox = connection.QueryProcessor.ExecuteQuery("Select * from SMS_Collection where Name='" + EscapeWql(CollectionName) + "' and collectiontype='" + CollectionType + "'");
             foreach (IResultObject searchObject in rox)
             {
-                IResultObject CollectionObject = (IResultObject)searchObject;
 
-                if (CollectionObject != null)
+                if (searchObject != null)
                 {
-                    CollectionID = CollectionObject.PropertyList["CollectionID"];
+                    CollectionID = searchObject.PropertyList["CollectionID"];
                     
 
                 }
@@ -885,21 +877,20 @@ namespace SCCMApplicationLoader
 
 
                 //Get the Application Details
-                IResultObject appLoc = connection.QueryProcessor.ExecuteQuery("select * from SMS_Application where LocalizedDisplayName='" + EscapeWql(application) + "' and IsEnabled=1 and IsLatest = 1");
+                IResultObject appLoc = connection.QueryProcessor.ExecuteQuery("select * from SMS_Application where LocalizedDisplayName='" + EscapeWql(ApplicationName) + "' and IsEnabled=1 and IsLatest = 1");
                 foreach (IResultObject searchObject in appLoc)
                 {
-                    IResultObject CollectionObject = (IResultObject)searchObject;
 
 
-                    if (CollectionObject != null)
+                    if (searchObject != null)
                     {
                         LogToWindow("Application Details");
-                        LogToWindow("LocalizedDisplayName  = " + CollectionObject["LocalizedDisplayName"].StringValue);
-                        CI_ID = CollectionObject.PropertyList["CI_ID"];
-                        LogToWindow("CI_ID                 = " + CollectionObject["CI_ID"].StringValue);
-                        CI_UniqueID = CollectionObject.PropertyList["CI_UniqueID"];
-                        LogToWindow("CI_UniqueID           = " + CollectionObject["CI_UniqueID"].StringValue);
-                        LogToWindow("IsEnabled             = " + CollectionObject["IsEnabled"].StringValue);
+                        LogToWindow("LocalizedDisplayName  = " + searchObject["LocalizedDisplayName"].StringValue);
+                        CI_ID = searchObject.PropertyList["CI_ID"];
+                        LogToWindow("CI_ID                 = " + searchObject["CI_ID"].StringValue);
+                        CI_UniqueID = searchObject.PropertyList["CI_UniqueID"];
+                        LogToWindow("CI_UniqueID           = " + searchObject["CI_UniqueID"].StringValue);
+                        LogToWindow("IsEnabled             = " + searchObject["IsEnabled"].StringValue);
                     }
 
                 }
@@ -1035,11 +1026,10 @@ namespace SCCMApplicationLoader
                 IResultObject ro = connection.QueryProcessor.ExecuteQuery("Select * from SMS_ObjectContainerNode where ObjectType='" + objectType + "' AND Name='" + EscapeWql(name) + "'");
                 foreach (IResultObject searchObject in ro)
                 {
-                    IResultObject CollectionObject = (IResultObject)searchObject;
-                    if (CollectionObject != null)
+                    if (searchObject != null)
                     {
                         
-                        folderTargetNumber = CollectionObject["ContainerNodeID"].IntegerValue;
+                        folderTargetNumber = searchObject["ContainerNodeID"].IntegerValue;
                         LogToWindow("Folder Found ID: " + folderTargetNumber);
                         bExists = true;
 
@@ -1174,7 +1164,6 @@ namespace SCCMApplicationLoader
 
                 foreach (IResultObject searchObject in ro)
                 {
-                    IResultObject CollectionObject = (IResultObject)searchObject;
                     bExists = true;
                 }
 
@@ -1201,7 +1190,7 @@ namespace SCCMApplicationLoader
                     // add rule to collection
                     Dictionary<string, object> inParams = new Dictionary<string, object>();
                     inParams.Add("collectionRule", ruleDevice);
-                    IResultObject outParams = newCollection.ExecuteMethod("AddMembershipRule", inParams);
+                    newCollection.ExecuteMethod("AddMembershipRule", inParams);
 
                     // do full membership evaluation
                     Dictionary<string, object> methodParams = new Dictionary<string, object>();
