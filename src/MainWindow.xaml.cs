@@ -72,13 +72,13 @@ namespace SCCMApplicationLoader
         /// when no match is found, so the missing dependency is only reported in the log.
         /// </summary>
         private void AddDependency(Microsoft.ConfigurationManagement.ApplicationManagement.Application application, 
-            String DependApplicationName2, 
+            String DependApplicationName, 
             Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine.WqlConnectionManager connection, 
             String SMSSiteCode)
         {
 
             Boolean bNotexist = true;
-            string wmiQuery = "select * from SMS_Application  where LocalizedDisplayName='" + EscapeWql(DependApplicationName2) + "'";
+            string wmiQuery = "select * from SMS_Application  where LocalizedDisplayName='" + EscapeWql(DependApplicationName) + "'";
             // The namespace is ROOT\SMS\ followed by SMSSiteCode as passed in. CreateApplication
             // passes "site_" plus the site code.
             using (ManagementObjectSearcher wmiData = new ManagementObjectSearcher(@"ROOT\SMS\" + SMSSiteCode, wmiQuery))
@@ -100,8 +100,8 @@ namespace SCCMApplicationLoader
                     {
                         try
                         {
-                            IResultObject ro2 = connection.GetInstance("SMS_ConfigurationItem.CI_ID=" + record["CI_ID"]);
-                            sd = ro2["SDMPackageXML"].StringValue;
+                            IResultObject configurationItem = connection.GetInstance("SMS_ConfigurationItem.CI_ID=" + record["CI_ID"]);
+                            sd = configurationItem["SDMPackageXML"].StringValue;
 
 
 
@@ -189,7 +189,7 @@ namespace SCCMApplicationLoader
                 if (bNotexist)
                 {
                     LogToWindow(" ****** ERROR PreExisting Dependency not found ");
-                    LogToWindow("      " + DependApplicationName2);
+                    LogToWindow("      " + DependApplicationName);
                     LogToWindow("      Application Creation cannot proceed");
 
 
@@ -214,15 +214,15 @@ namespace SCCMApplicationLoader
         {
 
 
-            string path2 = System.Environment.ExpandEnvironmentVariables("%TEMP%");
+            string tempPath = System.Environment.ExpandEnvironmentVariables("%TEMP%");
             
 
             if (File.Exists(InstallXMLLocation))
             {
 
 
-                File.Copy(InstallXMLLocation, path2 + "\\Install.xml", true);
-                XDocument xDoc = XDocument.Load(path2 + "\\Install.xml");
+                File.Copy(InstallXMLLocation, tempPath + "\\Install.xml", true);
+                XDocument xDoc = XDocument.Load(tempPath + "\\Install.xml");
 
 
                 // The root must be Package with a Name attribute, and every Properties element
@@ -632,14 +632,14 @@ namespace SCCMApplicationLoader
             int dependencyCount = 0;
             LogToWindow("Checking Dependency Applications exist");
 
-            string path2 = System.Environment.ExpandEnvironmentVariables("%TEMP%");
+            string tempPath = System.Environment.ExpandEnvironmentVariables("%TEMP%");
 
             // When the launcher XML exists, copies it again to the same temporary path, overwriting
             // the copy made while browsing.
             if (File.Exists(textBoxLauncherLocation.Text))
             {
-                File.Copy(textBoxLauncherLocation.Text, path2 + "\\Install.xml", true);
-                XDocument xDoc = XDocument.Load(path2 + "\\Install.xml");
+                File.Copy(textBoxLauncherLocation.Text, tempPath + "\\Install.xml", true);
+                XDocument xDoc = XDocument.Load(tempPath + "\\Install.xml");
             }
 
             foreach (string DependencyElem in DependencyApps)
@@ -700,8 +700,8 @@ namespace SCCMApplicationLoader
         /// </summary>
         private void InitiateApplicationCreation()
         {
-            Boolean bNotexist = false;
-            string CI_ID ="";
+            Boolean bExists = false;
+            string ModelName ="";
             int folderTargetNumber = 0;
 
                 
@@ -717,19 +717,19 @@ namespace SCCMApplicationLoader
 
                 if (searchObject != null)
                 {
-                    bNotexist = true;
+                    bExists = true;
                     // With several matches, the last one's ModelName is kept.
-                    CI_ID = searchObject.PropertyList["ModelName"];
+                    ModelName = searchObject.PropertyList["ModelName"];
 
                 }
 
             }
-            if (!bNotexist)
+            if (!bExists)
             {
                 LogToWindow("Application doesnt exist");
                 CreateApplication(WMIConnection);
 
-                //Get new CI_ID to move object
+                //Get new ModelName to move object
                 ro = WMIConnection.QueryProcessor.ExecuteQuery("select * from SMS_Application where LocalizedDisplayName ='" + EscapeWql(textBoxPackageName.Text) + "'and IsEnabled=1 and IsLatest = 1");
 
 
@@ -739,7 +739,7 @@ namespace SCCMApplicationLoader
                     if (searchObject != null)
                     {
 
-                        CI_ID = searchObject.PropertyList["ModelName"];
+                        ModelName = searchObject.PropertyList["ModelName"];
 
                     }
 
@@ -753,8 +753,8 @@ namespace SCCMApplicationLoader
 
                     folderTargetNumber = CheckCreateConsoleFolder(WMIConnection, Properties.Settings.Default.ApplicationFolder.ToString(), 6000, 0);
                     // Object type 6000 is the one used for application folders in this tool.
-                    LogToWindow("Moving Application - " + CI_ID + " to " + folderTargetNumber.ToString());
-                    MoveConsoleFolderItem(WMIConnection, CI_ID, 6000, 0, folderTargetNumber);
+                    LogToWindow("Moving Application - " + ModelName + " to " + folderTargetNumber.ToString());
+                    MoveConsoleFolderItem(WMIConnection, ModelName, 6000, 0, folderTargetNumber);
                 }
 
             }
@@ -908,8 +908,8 @@ namespace SCCMApplicationLoader
                     Boolean lfExists = false;
 
                     // Grab me all the deplomyments to look for existing ones
-                    IResultObject ILocation = connection.QueryProcessor.ExecuteQuery("Select * from SMS_ApplicationAssignment where ApplicationName='" + EscapeWql(ApplicationName) + "' and CollectionName ='" + EscapeWql(CollectionName) + "'");
-                    foreach (IResultObject searchObject in ILocation)
+                    IResultObject assignments = connection.QueryProcessor.ExecuteQuery("Select * from SMS_ApplicationAssignment where ApplicationName='" + EscapeWql(ApplicationName) + "' and CollectionName ='" + EscapeWql(CollectionName) + "'");
+                    foreach (IResultObject searchObject in assignments)
                     {
 
                         lfExists = true;
